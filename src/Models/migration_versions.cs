@@ -1,0 +1,10 @@
+using System;
+
+namespace TorvoTro.Models
+{
+    public class migration_versions
+    {
+        public string version { get; set; }
+        public System.DateTime executed_at { get; set; }
+    }
+}
