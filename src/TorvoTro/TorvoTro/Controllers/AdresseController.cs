@@ -34,7 +34,7 @@ namespace TorvoTro.Controllers
         [HttpGet]
         public List<adresse> GetByLocalite(string myWhere)
         {
-            return AdresseManager.Instance.GetByExpression(c => c.latitude.ToLower().Trim() == myWhere.ToLower().Trim());
+            return AdresseManager.Instance.GetByExpression(c => c.localite.ToLower().Trim() == myWhere.ToLower().Trim());
         }
 
         [HttpGet]
