@@ -22,7 +22,7 @@ namespace TorvoTro.Controllers
         private string msg004 = "Notification inexistante!...";
         string serverKey = "YOUR_FCM_SERVER_KEY";
         string senderId = "YOUR_FCM_SENDER_ID";
-        string webAddr = "https://fcm.googleapis.com/fcm/send";
+        string webAddr = System.Configuration.ConfigurationManager.AppSettings["webAddr"];
         #endregion
 
 

@@ -1,0 +1,69 @@
+// Stand-in for Firebase Cloud Messaging's legacy HTTP send endpoint (POST /fcm/send), which
+// can't be reached from here. It listens on 127.0.0.1 (port from the first argument, else 8091),
+// answers 401 to a request without an "Authorization: key=..." header, prints each message it
+// receives and answers it with a new message_id.
+using System;
+using System.IO;
+using System.Net;
+using System.Text;
+using System.Web.Script.Serialization;
+
+namespace Fcm
+{
+    public static class Program
+    {
+        public static void Main(string[] args)
+        {
+            var listener = new HttpListener();
+            listener.Prefixes.Add("http://127.0.0.1:" + (args.Length > 0 ? args[0] : "8091") + "/fcm/send/");
+            listener.Start();
+            Console.WriteLine("FCM stand-in listening on " + string.Join(" ", listener.Prefixes));
+            long messageId = DateTime.UtcNow.Ticks;
+            while (true)
+            {
+                var context = listener.GetContext();
+                var response = context.Response;
+                int status;
+                var answer = Answer(context.Request, ref messageId, out status);
+                response.StatusCode = status;
+                var bytes = Encoding.UTF8.GetBytes(answer);
+                response.ContentType = "application/json";
+                response.ContentLength64 = bytes.Length;
+                response.OutputStream.Write(bytes, 0, bytes.Length);
+                response.Close();
+            }
+        }
+
+        private static string Answer(HttpListenerRequest request, ref long messageId, out int status)
+        {
+            var key = request.Headers["Authorization"];
+            if (request.HttpMethod != "POST")
+            {
+                status = 405;
+                return "{\"error\":\"POST only\"}";
+            }
+            if (key == null || !key.StartsWith("key=") || key.Length == 4)
+            {
+                status = 401;
+                return "{\"error\":\"Unauthorized\"}";
+            }
+            string body;
+            using (var reader = new StreamReader(request.InputStream, Encoding.UTF8))
+            {
+                body = reader.ReadToEnd();
+            }
+            try
+            {
+                new JavaScriptSerializer().DeserializeObject(body);
+            }
+            catch (ArgumentException)
+            {
+                status = 400;
+                return "{\"error\":\"InvalidJson\"}";
+            }
+            Console.WriteLine("message: " + body);
+            status = 200;
+            return "{\"message_id\":" + ++messageId + "}";
+        }
+    }
+}
