@@ -56,7 +56,7 @@ namespace TorvoTro.Tests
         [Fact]
         public void Localite_matches_the_locality_ignoring_case_and_surrounding_spaces()
         {
-            var id = Add("'x'", "' Plateau" + tag + " '", "NULL", "NULL", "NULL", "NULL", "'plateau" + tag + "'");
+            var id = Add("'x'", "' Plateau" + tag + " '", "NULL", "NULL", "NULL", "NULL", "NULL");
 
             var found = Api.Get<List<adresse>>("api/adresse/localite/%20PLATEAU" + tag.ToUpper() + "%20");
 
