@@ -12,19 +12,20 @@ namespace Fcm
 {
     public static class Program
     {
+        private static long messageId = DateTime.UtcNow.Ticks;
+
         public static void Main(string[] args)
         {
             var listener = new HttpListener();
             listener.Prefixes.Add("http://127.0.0.1:" + (args.Length > 0 ? args[0] : "8091") + "/fcm/send/");
             listener.Start();
             Console.WriteLine("FCM stand-in listening on " + string.Join(" ", listener.Prefixes));
-            long messageId = DateTime.UtcNow.Ticks;
             while (true)
             {
                 var context = listener.GetContext();
                 var response = context.Response;
                 int status;
-                var answer = Answer(context.Request, ref messageId, out status);
+                var answer = Answer(context.Request, out status);
                 response.StatusCode = status;
                 var bytes = Encoding.UTF8.GetBytes(answer);
                 response.ContentType = "application/json";
@@ -34,7 +35,7 @@ namespace Fcm
             }
         }
 
-        private static string Answer(HttpListenerRequest request, ref long messageId, out int status)
+        private static string Answer(HttpListenerRequest request, out int status)
         {
             var key = request.Headers["Authorization"];
             if (request.HttpMethod != "POST")

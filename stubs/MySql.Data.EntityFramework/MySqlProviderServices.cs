@@ -43,6 +43,13 @@ namespace MySql.Data.EntityFramework
     {
         public const string Token = "5.7";
 
+        private static readonly Dictionary<PrimitiveTypeKind, string> StoreTypeNames = new Dictionary<PrimitiveTypeKind, string>
+        {
+            { PrimitiveTypeKind.Int32, "int" }, { PrimitiveTypeKind.Double, "double" },
+            { PrimitiveTypeKind.Boolean, "bool" }, { PrimitiveTypeKind.DateTime, "datetime" },
+            { PrimitiveTypeKind.Time, "time" }, { PrimitiveTypeKind.String, "text" },
+        };
+
         public MySqlProviderManifest()
             : base(XmlReader.Create(typeof(MySqlProviderManifest).Assembly.GetManifestResourceStream("MySqlProviderManifest.xml")))
         {
@@ -60,14 +67,8 @@ namespace MySql.Data.EntityFramework
         public override TypeUsage GetStoreType(TypeUsage edmType)
         {
             var kind = ((PrimitiveType)edmType.EdmType).PrimitiveTypeKind;
-            var names = new Dictionary<PrimitiveTypeKind, string>
-            {
-                { PrimitiveTypeKind.Int32, "int" }, { PrimitiveTypeKind.Double, "double" },
-                { PrimitiveTypeKind.Boolean, "bool" }, { PrimitiveTypeKind.DateTime, "datetime" },
-                { PrimitiveTypeKind.Time, "time" }, { PrimitiveTypeKind.String, "text" },
-            };
             string name;
-            if (!names.TryGetValue(kind, out name))
+            if (!StoreTypeNames.TryGetValue(kind, out name))
             {
                 throw new NotSupportedException("No MySQL store type for " + kind);
             }

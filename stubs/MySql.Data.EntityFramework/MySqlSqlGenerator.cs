@@ -32,6 +32,21 @@ namespace MySql.Data.EntityFramework
             }
         }
 
+        private static readonly Dictionary<DbExpressionKind, string> Operators = new Dictionary<DbExpressionKind, string>
+        {
+            { DbExpressionKind.Equals, " = " }, { DbExpressionKind.NotEquals, " <> " },
+            { DbExpressionKind.LessThan, " < " }, { DbExpressionKind.LessThanOrEquals, " <= " },
+            { DbExpressionKind.GreaterThan, " > " }, { DbExpressionKind.GreaterThanOrEquals, " >= " },
+            { DbExpressionKind.And, " AND " }, { DbExpressionKind.Or, " OR " },
+        };
+
+        private static readonly Dictionary<PrimitiveTypeKind, string> CastTypes = new Dictionary<PrimitiveTypeKind, string>
+        {
+            { PrimitiveTypeKind.Int32, "SIGNED" }, { PrimitiveTypeKind.Double, "DOUBLE" },
+            { PrimitiveTypeKind.String, "CHAR" }, { PrimitiveTypeKind.DateTime, "DATETIME" },
+            { PrimitiveTypeKind.Time, "TIME" },
+        };
+
         private readonly Dictionary<string, string> aliases = new Dictionary<string, string>();
         private int aliasCount;
 
@@ -77,9 +92,14 @@ namespace MySql.Data.EntityFramework
 
         private string Target(DbExpressionBinding target)
         {
-            var set = ((DbScanExpression)target.Expression).Target;
-            aliases[target.VariableName] = set.Table ?? set.Name;
-            return Quote(set.Table ?? set.Name);
+            var table = TableName(((DbScanExpression)target.Expression).Target);
+            aliases[target.VariableName] = table;
+            return Quote(table);
+        }
+
+        private static string TableName(EntitySetBase set)
+        {
+            return set.Table ?? set.Name;
         }
 
         private string NewAlias()
@@ -93,8 +113,7 @@ namespace MySql.Data.EntityFramework
         {
             if (e is DbScanExpression)
             {
-                var set = ((DbScanExpression)e).Target;
-                return new Select { From = Quote(set.Table ?? set.Name) };
+                return new Select { From = Quote(TableName(((DbScanExpression)e).Target)) };
             }
             if (e is DbFilterExpression)
             {
@@ -161,6 +180,11 @@ namespace MySql.Data.EntityFramework
 
         private string Expr(DbExpression e)
         {
+            string op;
+            if (Operators.TryGetValue(e.ExpressionKind, out op))
+            {
+                return "(" + Expr(((DbBinaryExpression)e).Left) + op + Expr(((DbBinaryExpression)e).Right) + ")";
+            }
             switch (e.ExpressionKind)
             {
                 case DbExpressionKind.Constant:
@@ -172,30 +196,10 @@ namespace MySql.Data.EntityFramework
                 case DbExpressionKind.Property:
                     var property = (DbPropertyExpression)e;
                     return Quote(aliases[((DbVariableReferenceExpression)property.Instance).VariableName]) + "." + Quote(property.Property.Name);
-                case DbExpressionKind.Equals:
-                    return Binary((DbBinaryExpression)e, " = ");
-                case DbExpressionKind.NotEquals:
-                    return Binary((DbBinaryExpression)e, " <> ");
-                case DbExpressionKind.LessThan:
-                    return Binary((DbBinaryExpression)e, " < ");
-                case DbExpressionKind.LessThanOrEquals:
-                    return Binary((DbBinaryExpression)e, " <= ");
-                case DbExpressionKind.GreaterThan:
-                    return Binary((DbBinaryExpression)e, " > ");
-                case DbExpressionKind.GreaterThanOrEquals:
-                    return Binary((DbBinaryExpression)e, " >= ");
-                case DbExpressionKind.And:
-                    return Binary((DbBinaryExpression)e, " AND ");
-                case DbExpressionKind.Or:
-                    return Binary((DbBinaryExpression)e, " OR ");
                 case DbExpressionKind.Not:
                     return "(NOT " + Expr(((DbNotExpression)e).Argument) + ")";
                 case DbExpressionKind.IsNull:
                     return "(" + Expr(((DbIsNullExpression)e).Argument) + " IS NULL)";
-                case DbExpressionKind.Like:
-                    var like = (DbLikeExpression)e;
-                    return "(" + Expr(like.Argument) + " LIKE " + Expr(like.Pattern)
-                        + (like.Escape.ExpressionKind == DbExpressionKind.Null ? "" : " ESCAPE " + Expr(like.Escape)) + ")";
                 case DbExpressionKind.Case:
                     var when = (DbCaseExpression)e;
                     return "(CASE" + string.Concat(when.When.Select((w, i) => " WHEN " + Expr(w) + " THEN " + Expr(when.Then[i])))
@@ -208,11 +212,6 @@ namespace MySql.Data.EntityFramework
             throw new NotSupportedException(e.ExpressionKind.ToString());
         }
 
-        private string Binary(DbBinaryExpression e, string op)
-        {
-            return "(" + Expr(e.Left) + op + Expr(e.Right) + ")";
-        }
-
         private string Cast(DbCastExpression e)
         {
             var to = ((PrimitiveType)e.ResultType.EdmType).PrimitiveTypeKind;
@@ -220,13 +219,7 @@ namespace MySql.Data.EntityFramework
             {
                 return Expr(e.Argument);
             }
-            var names = new Dictionary<PrimitiveTypeKind, string>
-            {
-                { PrimitiveTypeKind.Int32, "SIGNED" }, { PrimitiveTypeKind.Double, "DOUBLE" },
-                { PrimitiveTypeKind.String, "CHAR" }, { PrimitiveTypeKind.DateTime, "DATETIME" },
-                { PrimitiveTypeKind.Time, "TIME" },
-            };
-            return "CAST(" + Expr(e.Argument) + " AS " + names[to] + ")";
+            return "CAST(" + Expr(e.Argument) + " AS " + CastTypes[to] + ")";
         }
 
         private string Function(DbFunctionExpression e)
