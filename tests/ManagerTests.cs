@@ -46,6 +46,7 @@ namespace TorvoTro.Tests
         {
             var adresse = Db.Insert("INSERT INTO adresse (name) VALUES ('Atelier" + tag + "')");
             var id = Db.Prestataire("INDIFFERENT", " FEMME ", adresse.ToString());
+            Db.Scalar("UPDATE prestataire SET experience = ' 5 ans ' WHERE id = " + id);
             var service = Db.Service(tag);
             Db.Insert("INSERT INTO prestataire_service (id_prestataire, id_service) VALUES (" + id + ", " + service + ")");
 
@@ -53,6 +54,7 @@ namespace TorvoTro.Tests
 
             Assert.Equal("-", prestataire.nom_prenom);
             Assert.Equal("FEMME", prestataire.sexe_prestataire);
+            Assert.Equal("5 ans", prestataire.experience);
             Assert.Equal("Atelier" + tag, prestataire.adresse1.name);
             Assert.Equal(tag, prestataire.prestataire_service.Single().service.titreFr);
         }

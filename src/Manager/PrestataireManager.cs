@@ -160,6 +160,7 @@ namespace TorvoTro.Manager
                         obj.id_service = item.id_service;
                         obj.date_insertion = item.date_insertion;
                         obj.formation = item.formation;
+                        obj.experience = item.experience;
                         obj.publication = item.publication;
                         obj.sexe_client = item.sexe_client;
                         obj.email_notification = item.email_notification;
