@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Threading.Tasks;
 using TorvoTro.Manager;
 using Xunit;
 
@@ -86,6 +87,18 @@ namespace TorvoTro.Tests
             Assert.Equal(tag, fromPrestataire.service.titreFr);
             Assert.Equal(link, fromLink.id);
             Assert.Equal(tag, fromLink.service.titreFr);
+        }
+
+        [Fact]
+        public void PrestataireServiceManager_answers_requests_made_at_the_same_time()
+        {
+            var id = Db.Prestataire("INDIFFERENT", "FEMME");
+            Db.Insert("INSERT INTO prestataire_service (id_prestataire, id_service) VALUES (" + id + ", " + Db.Service(tag) + ")");
+
+            var requests = Enumerable.Range(0, 8).Select(_ => Task.Run(() => Enumerable.Range(0, 20)
+                .Select(i => PrestataireServiceManager.Instance.GetPrestataireServiceByExpression(ps => ps.id_prestataire == id)).ToList())).ToArray();
+
+            Assert.All(requests.SelectMany(r => r.Result), links => Assert.Equal(tag, links.Single().service.titreFr));
         }
 
         [Fact]

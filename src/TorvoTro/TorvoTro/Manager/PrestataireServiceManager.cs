@@ -40,26 +40,29 @@ namespace TorvoTro.Manager
         public List<prestataire_service> GetPrestataireServiceByExpression(Expression<Func<prestataire_service, bool>> myWhere)
         {
             try { 
-                var result = db.prestataire_service.Where(myWhere).Select(u => new { id = u.id, id_prestataire = u.id_prestataire == null ? 0 : u.id_prestataire, id_service = u.id_service == null ? 0 : u.id_service }).ToList();
-                var resultList = new List<prestataire_service>();
-                foreach (var element in result)
+                using (TorvoTroEF db = new TorvoTroEF())
                 {
-                    var myTarget = new prestataire_service();
-                    myTarget.id = element.id;
-                    myTarget.id_prestataire = element.id_prestataire;
-                    myTarget.id_service = element.id_service;
-
-                    if (myTarget.id_service != 0)
+                    var result = db.prestataire_service.Where(myWhere).Select(u => new { id = u.id, id_prestataire = u.id_prestataire == null ? 0 : u.id_prestataire, id_service = u.id_service == null ? 0 : u.id_service }).ToList();
+                    var resultList = new List<prestataire_service>();
+                    foreach (var element in result)
                     {
-                        myTarget.service = ServiceManager.Instance.GetServiceByID(x => x.id == myTarget.id_service);
-                        if(myTarget.service == null)
-                            myTarget.service = new service();
+                        var myTarget = new prestataire_service();
+                        myTarget.id = element.id;
+                        myTarget.id_prestataire = element.id_prestataire;
+                        myTarget.id_service = element.id_service;
 
+                        if (myTarget.id_service != 0)
+                        {
+                            myTarget.service = ServiceManager.Instance.GetServiceByID(x => x.id == myTarget.id_service);
+                            if(myTarget.service == null)
+                                myTarget.service = new service();
+
+                        }
+
+                        resultList.Add(myTarget);
                     }
-
-                    resultList.Add(myTarget);
+                    return resultList;
                 }
-                return resultList;
 
             }
             catch(Exception ex)
