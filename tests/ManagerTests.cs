@@ -104,7 +104,7 @@ namespace TorvoTro.Tests
         [Fact]
         public void UserManager_GetByExpression_answers_the_user_with_dashes_for_empty_fields()
         {
-            var id = Db.Insert("INSERT INTO user (email, sexe, created_at, updated_at, is_verified, is_active, compteur, send_at) VALUES (' kofi" + tag + " ', 'HOMME', NOW(), NOW(), 1, 0, 3, NOW())");
+            var id = Db.Insert("INSERT INTO user (email, sexe, created_at, updated_at, is_verified, is_active, compteur, send_at, api_token) VALUES (' kofi" + tag + " ', 'HOMME', NOW(), NOW(), 1, 0, 3, NOW(), 'jeton" + tag + "')");
 
             var user = UserManager.Instance.GetByExpression(u => u.id == id);
 
@@ -113,6 +113,7 @@ namespace TorvoTro.Tests
             Assert.Equal("HOMME", user.sexe);
             Assert.True(user.is_verified);
             Assert.Equal(3, user.compteur);
+            Assert.Equal("jeton" + tag, user.api_token);
             Assert.Equal(0, UserManager.Instance.GetByExpression(u => u.id == -1).id);
         }
     }

@@ -84,6 +84,7 @@ namespace TorvoTro.Manager
                         MyUser.receives_newsletter = k.receives_newsletter;
                         MyUser.receives_notifications = k.receives_notifications;
                         MyUser.uuid = k.uuid;
+                        MyUser.api_token = k.api_token;
                         MyUser.compteur = k.compteur;
                         MyUser.send_at = k.send_at;
                         MyUser.image = k.image;
