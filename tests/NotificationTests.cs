@@ -31,7 +31,9 @@ namespace TorvoTro.Tests
         {
             var prestataire = Db.Prestataire("INDIFFERENT", "FEMME");
             var service = Db.Service(tag);
-            var given = Notification(Db.Reservation(service, prestataire.ToString()), prestataire);
+            var reservation = Db.Reservation(service, prestataire.ToString());
+            Db.Insert("INSERT INTO reservation_item (reservation_id, item_name, quantite, heure_prestation) VALUES (" + reservation + ", 'Vitres', 2, 14)");
+            var given = Notification(reservation, prestataire);
             Notification(Db.Reservation(service, (prestataire + 1000000).ToString()), prestataire);
             Notification(Db.Reservation(service, "NULL"), prestataire);
 
@@ -39,6 +41,7 @@ namespace TorvoTro.Tests
 
             Assert.Equal(new[] { given }, found.Select(n => n.id));
             Assert.Equal(tag, found[0].reservation.service.titreFr);
+            Assert.Equal(14, found[0].reservation.reservation_item.Single().heure_prestation);
         }
 
         [Fact]

@@ -62,6 +62,7 @@ namespace TorvoTro.Manager
                             email = myInfo.email,
                             tel = myInfo.tel,
                             code_vip = myInfo.code_vip,
+                            login = myInfo.login,
                             motPasse = myInfo.motPasse,
                             motPasseMd5 = myInfo.motPasseMd5,
                             adresse = myInfo.adresse,
@@ -268,6 +269,7 @@ namespace TorvoTro.Manager
                             valeur.quantite = u.quantite;
                             valeur.sexe_prestataire = u.sexe_prestataire;
                             valeur.date_prestation = u.date_prestation;
+                            valeur.heure_prestation = u.heure_prestation;
                             valeur.uuid = u.uuid;
 
                             liste.Add(valeur);
