@@ -1,8 +1,10 @@
 // Stand-in for Firebase Cloud Messaging's legacy HTTP send endpoint (POST /fcm/send), which
 // can't be reached from here. It listens on 127.0.0.1 (port from the first argument, else 8091),
 // answers 401 to a request without an "Authorization: key=..." header, prints each message it
-// receives and answers it with a new message_id.
+// receives and answers it with a new message_id. It holds no device registration, so a message
+// whose "to" is not a "/topics/..." name is answered as sent to an unknown registration token.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Text;
@@ -53,9 +55,10 @@ namespace Fcm
             {
                 body = reader.ReadToEnd();
             }
+            Dictionary<string, object> message;
             try
             {
-                new JavaScriptSerializer().DeserializeObject(body);
+                message = new JavaScriptSerializer().DeserializeObject(body) as Dictionary<string, object>;
             }
             catch (ArgumentException)
             {
@@ -64,6 +67,11 @@ namespace Fcm
             }
             Console.WriteLine("message: " + body);
             status = 200;
+            object to;
+            if (message != null && message.TryGetValue("to", out to) && !("" + to).StartsWith("/topics/"))
+            {
+                return "{\"success\":0,\"failure\":1,\"results\":[{\"error\":\"InvalidRegistration\"}]}";
+            }
             return "{\"message_id\":" + ++messageId + "}";
         }
     }

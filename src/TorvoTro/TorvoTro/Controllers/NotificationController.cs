@@ -189,7 +189,7 @@ namespace TorvoTro.Controllers
 
                     var option = new
                     {
-                        to = quote,
+                        condition = quote,
                         notification = new
                         {
                             body = "Un client vient de faire une réservation ! Tapez pour plus de détails... ",
