@@ -16,6 +16,7 @@ namespace TorvoTro.Manager
         /// Singleton Implemetation
         /// </summary>
         #region Fields
+        TorvoTroEF db = new TorvoTroEF();
         private static PrestataireServiceManager _instance;
         private static readonly object _instanceLock = new object();
         #endregion
