@@ -33,9 +33,9 @@ namespace TorvoTro.Manager
         {
             try
             {
-                using (var browser = new TorvoTroEF())
+                using (var db = new TorvoTroEF())
                 {
-                    var user_list = browser.user.Where(myWhere).Select(user => new
+                    var user_list = db.user.Where(myWhere).Select(user => new
                     {
                         id = user.id,
                         username = string.IsNullOrEmpty(user.username) ? "-" : user.username.Trim(),
