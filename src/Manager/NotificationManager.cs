@@ -50,7 +50,7 @@ namespace TorvoTro.Manager
                                                                  {
                                                                      id = u.id,
                                                                      id_reservation = u.id_reservation == null ? 0 : u.id_reservation,
-                                                                     id_prestataire = (int)(u.id_prestataire == null ? 0 : u.id_prestataire),
+                                                                     id_prestataire = u.id_prestataire == null ? 0 : u.id_prestataire,
                                                                      date_creation = u.date_creation == null ? new DateTime(1001, 1, 1) : u.date_creation,
                                                                      reponse = u.reponse == null ? 0 : u.reponse.Value,
                                                                  }).ToList();
@@ -117,7 +117,7 @@ namespace TorvoTro.Manager
                                                                  {
                                                                      id = u.id,
                                                                      id_reservation = u.id_reservation == null ? 0 : u.id_reservation,
-                                                                     id_prestataire = (int)(u.id_prestataire == null ? 0 : u.id_prestataire),
+                                                                     id_prestataire = u.id_prestataire == null ? 0 : u.id_prestataire,
                                                                      date_creation = u.date_creation == null ? new DateTime(1001, 1, 1) : u.date_creation,
                                                                     reponse = u.reponse == null ? 0: u.reponse.Value,
                                                                  }).ToList();
