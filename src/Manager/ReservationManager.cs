@@ -264,9 +264,7 @@ namespace TorvoTro.Manager
                             valeur.item_name = u.item_name;
                             valeur.prix_normal = u.prix_normal;
                             valeur.quantite = u.quantite;
-                            valeur.item_id = u.item_id;
                             valeur.prix_promo = u.prix_promo;
-                            valeur.quantite = u.quantite;
                             valeur.sexe_prestataire = u.sexe_prestataire;
                             valeur.date_prestation = u.date_prestation;
                             valeur.heure_prestation = u.heure_prestation;
