@@ -128,7 +128,7 @@ namespace TorvoTro.Manager
 
         #endregion
 
-        #region private etag_reservation
+        #region private etat_reservation
 
         private etat_reservation GetEtatReservationByCondition(System.Linq.Expressions.Expression<Func<etat_reservation, bool>> myWhere)
         {
