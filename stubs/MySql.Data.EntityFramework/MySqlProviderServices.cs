@@ -1,7 +1,7 @@
 // Stand-in for Oracle's MySql.Data.EntityFramework package (the EF6 provider for MySQL), which
-// no registry here serves. It holds only what TorvoTro's jobs use: the provider services that
+// no registry here serves. It holds only what TorvoTro uses: the provider services that
 // Web.config registers for "MySql.Data.MySqlClient", a manifest with the store types of
-// TorvoTroEF.ssdl, and SQL generation (MySqlSqlGenerator) for the command trees those jobs
+// TorvoTroEF.ssdl, and SQL generation (MySqlSqlGenerator) for the command trees its queries
 // produce. Commands are run by MySql.Data itself.
 using System;
 using System.Collections.Generic;

@@ -1,8 +1,8 @@
 // Part of the stand-in for Oracle's MySql.Data.EntityFramework (see MySqlProviderServices.cs):
-// turns the EF6 command trees of TorvoTro's jobs into MySQL/MariaDB SQL. Queries: scan, filter,
+// turns the EF6 command trees of TorvoTro's queries into MySQL/MariaDB SQL. Queries: scan, filter,
 // project, sort, limit, with CASE, IS NULL, comparisons, AND/OR/NOT, casts, constants,
-// parameters and the canonical Trim, ToLower, Length and Contains; an INSERT that returns the
-// new identity; an UPDATE.
+// parameters and the canonical Trim, ToLower, Length and IndexOf (string.Contains); an INSERT
+// that returns the new identity; an UPDATE.
 using System;
 using System.Collections.Generic;
 using System.Data.Entity.Core.Common.CommandTrees;
